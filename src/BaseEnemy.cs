@@ -6,6 +6,13 @@ public enum healthDropCategory{
 	TWENTY
 }
 
+public enum initMoveDir{
+	UP,
+	DOWN,
+	LEFT,
+	RIGHT
+}
+
 /// <summary>
 /// This is the shared enemy base. Subclasses call handleCounters, runCameraChecks and
 /// ColliderHandler from their own Update and trigger handlers.

@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum kraidanimation{
+	STANDING,
+	SPITTING,
+	FALLING
+}
+
 public class Kraid: MonoBehaviour {
 	public int hp = 250;
 	public float walkTime = 0;
