@@ -6,12 +6,10 @@ using Xunit;
 public class MenuTests {
 	[Fact]
 	public void WinScreenReturnLoadsTitle() {
-		Engine.Clear();
-		Application.levelToLoad = null;
-		new GameObject("WinScreen").AddComponent<WinScreen>();
-		Engine.RunFrame(1 / 60f, KeyCode.A);
-		Assert.Null(Application.levelToLoad);
-		Engine.RunFrame(1 / 60f, KeyCode.Return);
-		Assert.Equal("TitleScreen", Application.levelToLoad);
+		Scenes.Load("WinScreen");
+		Scenes.Hold(1, KeyCode.A);
+		Assert.Equal("WinScreen", Application.loadedLevelName);
+		Scenes.Hold(1, KeyCode.Return);
+		Assert.Equal("TitleScreen", Application.loadedLevelName);
 	}
 }
