@@ -125,7 +125,7 @@ public static class Scenes {
 		Add<FindEnemies>(new GameObject("FindEnemies"));
 		Tile(20.5f, 4.5f, 2, 2).name = "Block";
 		Zoomer(20, 6, true);
-		GameObject item = Box("MorphBall", "PowerUp", 10, 1, 1, 1, true);
+		GameObject item = Box("MorphBall", "PowerUp", 26, 1, 1, 1, true);
 		item.AddComponent<AudioSource>();
 		Add<PowerUp>(item).sprend = item.AddComponent<SpriteRenderer>();
 	}
