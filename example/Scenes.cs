@@ -125,9 +125,15 @@ public static class Scenes {
 		Add<FindEnemies>(new GameObject("FindEnemies"));
 		Tile(20.5f, 4.5f, 2, 2).name = "Block";
 		Zoomer(20, 6, true);
-		GameObject item = Box("MorphBall", "PowerUp", 26, 1, 1, 1, true);
-		item.AddComponent<AudioSource>();
-		Add<PowerUp>(item).sprend = item.AddComponent<SpriteRenderer>();
+		GameObject item = Item("MorphBall", 26, 1.5f);
+		Add<PowerUp>(item).sprend = item.GetComponent<SpriteRenderer>();
+	}
+
+	public static GameObject Item(string name, float x, float y) {
+		GameObject go = Box(name, "PowerUp", x, y, 1, 1, true);
+		go.AddComponent<AudioSource>();
+		go.AddComponent<SpriteRenderer>();
+		return go;
 	}
 
 	public static Zoomer Zoomer(float x, float y, bool clockwise) {
