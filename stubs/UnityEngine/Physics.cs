@@ -29,21 +29,17 @@ namespace UnityEngine {
 
 		internal abstract Vector3 Extents();
 
-		internal Vector3 min {
-			get { return Middle() - Half(); }
-		}
+		internal Vector3 min;
+		internal Vector3 max;
 
-		internal Vector3 max {
-			get { return Middle() + Half(); }
-		}
-
-		Vector3 Middle() {
-			return transform.position + transform.rotation * Offset();
-		}
-
-		Vector3 Half() {
-			Vector3 e = transform.rotation * Extents();
-			return new Vector3(Math.Abs(e.x), Math.Abs(e.y), Math.Abs(e.z));
+		internal Collider Measure() {
+			Quaternion rotation = transform.rotation;
+			Vector3 middle = transform.position + rotation * Offset();
+			Vector3 e = rotation * Extents();
+			Vector3 half = new Vector3(Math.Abs(e.x), Math.Abs(e.y), Math.Abs(e.z));
+			min = middle - half;
+			max = middle + half;
+			return this;
 		}
 	}
 
@@ -162,7 +158,7 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.ActiveObjects()) {
 				foreach (Component c in go.components) {
 					if (c is Collider collider && c.alive) {
-						found.Add(collider);
+						found.Add(collider.Measure());
 					}
 				}
 			}
@@ -192,6 +188,7 @@ namespace UnityEngine {
 					Move(body, colliders, touching, deltaTime);
 				}
 			}
+			colliders.ForEach(c => c.Measure());
 			HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
@@ -259,6 +256,7 @@ namespace UnityEngine {
 				Vector3 position = body.transform.position;
 				position[axis] += step;
 				body.transform.position = position;
+				own.ForEach(c => c.Measure());
 				if (blocked.Item1 != null) {
 					Vector3 velocity = body.velocity;
 					velocity[axis] = 0;
