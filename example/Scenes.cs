@@ -49,6 +49,8 @@ public static class Scenes {
 				field.SetValue(component, new Sprite(field.Name));
 			} else if (field.FieldType == typeof(AudioClip) && field.GetValue(component) == null) {
 				field.SetValue(component, new AudioClip(field.Name, 1));
+			} else if (field.FieldType == typeof(SpriteRenderer) && field.GetValue(component) == null) {
+				field.SetValue(component, go.GetComponent<SpriteRenderer>());
 			}
 		}
 		return component;
@@ -101,32 +103,31 @@ public static class Scenes {
 		GameObject go = Prefab(Box("Drop", "Untagged", 0, 0, .5f, .5f, true));
 		go.AddComponent<SpriteRenderer>();
 		go.AddComponent<AudioSource>();
-		Add<Drop>(go).sprend = go.GetComponent<SpriteRenderer>();
+		Add<Drop>(go);
 		return go;
 	}
 
 	public static void Room() {
-		for (int x = 0; x <= 30; x++) {
+		for (int x = 0; x <= 20; x++) {
 			Tile(x, 0);
 		}
 		for (int y = 1; y <= 8; y++) {
 			Tile(0, y);
-			Tile(30, y);
+			Tile(20, y);
 		}
 		Samus samus = BuildSamus(4, 1.4f);
 		GameObject cameraObject = new GameObject("Main Camera");
 		cameraObject.tag = "MainCamera";
-		cameraObject.transform.position = new Vector3(15, 1.9f, -10);
+		cameraObject.transform.position = new Vector3(10, 1.9f, -10);
 		cameraObject.AddComponent<Camera>();
 		cameraObject.AddComponent<AudioSource>();
 		CameraFollow follow = Add<CameraFollow>(cameraObject);
 		follow.poi = samus.transform;
-		follow.xLockPosition = 15;
+		follow.xLockPosition = 10;
 		Add<FindEnemies>(new GameObject("FindEnemies"));
-		Tile(20.5f, 4.5f, 2, 2).name = "Block";
-		Zoomer(20, 6, true);
-		GameObject item = Item("MorphBall", 26, 1.5f);
-		Add<PowerUp>(item).sprend = item.GetComponent<SpriteRenderer>();
+		Tile(14.5f, 4.5f, 2, 2).name = "Block";
+		Zoomer(14, 6, true);
+		Add<PowerUp>(Item("MorphBall", 17, 1.5f));
 	}
 
 	public static GameObject Item(string name, float x, float y) {
@@ -136,20 +137,25 @@ public static class Scenes {
 		return go;
 	}
 
-	public static Zoomer Zoomer(float x, float y, bool clockwise) {
-		GameObject go = Box("Zoomer", "Untagged", x, y, 1, 1, true);
+	public static T Enemy<T>(string name, float x, float y) where T : BaseEnemy, new() {
+		GameObject go = Box(name, "Untagged", x, y, 1, 1, true);
 		go.AddComponent<AudioSource>();
-		Zoomer zoomer = Add<Zoomer>(go);
-		zoomer.sprend = go.AddComponent<SpriteRenderer>();
+		go.AddComponent<SpriteRenderer>();
+		T enemy = Add<T>(go);
+		enemy.maxHP = 2;
+		enemy.currentHP = 2;
+		enemy.bodyDamage = 8;
+		enemy.health = DropPrefab();
+		return enemy;
+	}
+
+	public static Zoomer Zoomer(float x, float y, bool clockwise) {
+		Zoomer zoomer = Enemy<Zoomer>("Zoomer", x, y);
 		zoomer.isCW = clockwise;
 		zoomer.moveDirection = clockwise ? initMoveDir.RIGHT : initMoveDir.LEFT;
-		zoomer.maxHP = 2;
-		zoomer.currentHP = 2;
-		zoomer.bodyDamage = 8;
-		zoomer.health = DropPrefab();
-		zoomer.X = Probe("X", go, 0, -.75f);
-		zoomer.A = Probe("A", go, -.75f, 0);
-		zoomer.D = Probe("D", go, .75f, 0);
+		zoomer.X = Probe("X", zoomer.gameObject, 0, -.75f);
+		zoomer.A = Probe("A", zoomer.gameObject, -.75f, 0);
+		zoomer.D = Probe("D", zoomer.gameObject, .75f, 0);
 		return zoomer;
 	}
 

@@ -39,11 +39,12 @@ public class Skree : BaseEnemy {
 		initialize ();
 	}
 	/// <summary>
-	/// Re-reads the spawn point from the current position, so it holds only while the object sits
-	/// at its start.
+	/// Puts it back at its spawn point, alive and hanging, ready to dive again.
 	/// </summary>
 	public void Reinitialize() {
-		defaultPosition = new Vector3(transform.position.x, transform.position.y, 0f);
+		ReinitializeBase();
+		attack = false;
+		currentVelocity = 0.18f;
 		samus = FindObjectOfType<Samus>();
 		cameraFollower = Camera.main.transform;
 		samusPosition = FindObjectOfType<Samus>().transform;

@@ -38,7 +38,7 @@ public class ItemTests {
 	public void MissileItemAddsFiveOnceAndShowsThem() {
 		Samus samus = Play.Room();
 		GameObject go = Scenes.Item("Missiles", 6, 1.5f);
-		Scenes.Add<PowerUp1>(go).sprend = go.GetComponent<SpriteRenderer>();
+		Scenes.Add<PowerUp1>(go);
 		Scenes.Hold(15, KeyCode.RightArrow);
 		Assert.True(samus.characterFrozen);
 		Vector3 inside = samus.transform.position;
@@ -56,7 +56,6 @@ public class ItemTests {
 		Samus samus = Play.Room();
 		GameObject go = Scenes.Item("LongShot", 6, 1.5f);
 		PowerUp2 item = Scenes.Add<PowerUp2>(go);
-		item.sprend = go.GetComponent<SpriteRenderer>();
 		Scenes.Hold(20, KeyCode.RightArrow);
 		Assert.False(samus.characterFrozen);
 		Assert.Equal("f5", item.sprend.sprite.name);
@@ -74,7 +73,6 @@ public class ItemTests {
 		Samus samus = Play.Room();
 		GameObject go = Scenes.Item("Spazer", 6, 1.5f);
 		PowerUp3 item = Scenes.Add<PowerUp3>(go);
-		item.sprend = go.GetComponent<SpriteRenderer>();
 		item.poop = Scenes.Picture("poop", 6, 3);
 		Collect(samus, go, "normalRoom");
 		Assert.True(samus.spazerAvailable);
@@ -85,7 +83,7 @@ public class ItemTests {
 	public void WallJumpItemGrantsWallJump() {
 		Samus samus = Play.Room();
 		GameObject go = Scenes.Item("WallJump", 6, 1.5f);
-		Scenes.Add<PowerUp4>(go).sprend = go.GetComponent<SpriteRenderer>();
+		Scenes.Add<PowerUp4>(go);
 		Collect(samus, go, "normalRoom");
 		Assert.True(samus.WallJumpAvailable);
 	}

@@ -23,7 +23,7 @@ public class WorldTests {
 		Samus samus = Play.Room();
 		CameraFollow camera = Camera();
 		Scenes.Hold(20, KeyCode.A);
-		Assert.Equal(15, camera.transform.position.x);
+		Assert.Equal(10, camera.transform.position.x);
 		Assert.Equal(samus.transform.position.y + .5f, camera.transform.position.y, 3);
 		camera.lockX = false;
 		camera.yLockPosition = 3;
@@ -75,7 +75,7 @@ public class WorldTests {
 		Scenes.Hold(200);
 		Assert.False(samus.characterFrozen);
 		Assert.InRange(samus.transform.position.x, 11.5f, 11.8f);
-		Assert.Equal(31.5f, Camera().transform.position.x, 0);
+		Assert.InRange(Camera().transform.position.x, 26.4f, 26.7f);
 		Assert.False(door.isDoorOpen);
 		Assert.Equal(1, door.t1.transform.position.y);
 	}

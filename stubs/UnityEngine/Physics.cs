@@ -202,6 +202,11 @@ namespace UnityEngine {
 			}
 			HashSet<(Collider, Collider)> wasTriggering = triggers;
 			triggers = new HashSet<(Collider, Collider)>();
+			foreach ((Collider a, Collider b) in wasTriggering) {
+				if (!overlapping.Contains((a, b)) && a.alive && b.alive) {
+					Both(a, b, "OnTriggerExit", false);
+				}
+			}
 			foreach ((Collider a, Collider b) in overlapping) {
 				if (a.isTrigger || b.isTrigger) {
 					triggers.Add((a, b));
@@ -211,11 +216,6 @@ namespace UnityEngine {
 					Both(a, b, "OnTriggerStay", false);
 				} else {
 					touching.Add((a, b));
-				}
-			}
-			foreach ((Collider a, Collider b) in wasTriggering) {
-				if (!triggers.Contains((a, b)) && a.alive && b.alive) {
-					Both(a, b, "OnTriggerExit", false);
 				}
 			}
 			foreach ((Collider a, Collider b) in touching) {
