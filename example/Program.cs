@@ -13,8 +13,8 @@ public static class Program {
 			foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries)) {
 				if (word.StartsWith("x") && int.TryParse(word.Substring(1), out int n)) {
 					count = n;
-				} else if (Enum.TryParse(word, out KeyCode key) && key != KeyCode.None) {
-					keys.Add(key);
+				} else if (Enum.IsDefined(typeof(KeyCode), word)) {
+					keys.Add(Enum.Parse<KeyCode>(word));
 				} else {
 					Console.WriteLine("unknown key: " + word);
 					known = false;
