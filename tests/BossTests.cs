@@ -27,6 +27,14 @@ public class BossTests {
 		return kraid;
 	}
 
+	static Kraid Fight(int seed) {
+		Kraid kraid = Arena(154);
+		kraid.samusishere = true;
+		Scenes.Frames(12);
+		Random.InitState(seed);
+		return kraid;
+	}
+
 	static int Spits() {
 		return Object.FindObjectsOfType<KraidSpit>().Length;
 	}
@@ -67,11 +75,12 @@ public class BossTests {
 
 	[Fact]
 	public void SpitActionShakesThenSendsThirteenVolleys() {
-		Kraid kraid = Arena(154);
-		kraid.samusishere = true;
-		Scenes.Frames(12);
-		Random.InitState(14);
-		Scenes.Frames(145);
+		Kraid kraid = Fight(14);
+		Vector3 rest = kraid.transform.position;
+		Scenes.Frames(60);
+		Assert.False(kraid.transform.position.Equals(rest));
+		Assert.InRange(kraid.transform.position.x, rest.x - .2f, rest.x + .2f);
+		Scenes.Frames(85);
 		Assert.Equal(kraidanimation.SPITTING, kraid.currentAnimation);
 		Assert.Equal(0, Spits());
 		Scenes.Frames(10);
@@ -90,10 +99,7 @@ public class BossTests {
 
 	[Fact]
 	public void SlamSinksThrowsKraidAcrossAndStandsHimBack() {
-		Kraid kraid = Arena(154);
-		kraid.samusishere = true;
-		Scenes.Frames(12);
-		Random.InitState(0);
+		Kraid kraid = Fight(0);
 		Vector3 start = kraid.transform.position;
 		bool sank = false, sideways = false, thrown = false, across = false;
 		for (int i = 0; i < 200 && !(across && kraid.transform.position.Equals(start)); i++) {
