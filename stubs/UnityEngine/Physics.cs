@@ -31,6 +31,7 @@ namespace UnityEngine {
 
 		internal Vector3 min;
 		internal Vector3 max;
+		internal Rigidbody body;
 
 		internal Collider Measure() {
 			Quaternion rotation = transform.rotation;
@@ -39,6 +40,7 @@ namespace UnityEngine {
 			Vector3 half = new Vector3(Math.Abs(e.x), Math.Abs(e.y), Math.Abs(e.z));
 			min = middle - half;
 			max = middle + half;
+			body = attachedRigidbody;
 			return this;
 		}
 	}
@@ -194,8 +196,7 @@ namespace UnityEngine {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i];
 					Collider b = colliders[j];
-					Rigidbody body = a.attachedRigidbody;
-					if (a.gameObject != b.gameObject && (body == null || body != b.attachedRigidbody) && Overlap(a, b, -1)) {
+					if (a.gameObject != b.gameObject && (a.body == null || a.body != b.body) && Overlap(a, b, -1)) {
 						overlapping.Add((a, b));
 					}
 				}
@@ -230,8 +231,8 @@ namespace UnityEngine {
 			if (body.useGravity) {
 				body.velocity.y += gravity * deltaTime;
 			}
-			List<Collider> own = colliders.FindAll(c => !c.isTrigger && c.attachedRigidbody == body);
-			List<Collider> walls = colliders.FindAll(c => !c.isTrigger && c.attachedRigidbody == null);
+			List<Collider> own = colliders.FindAll(c => !c.isTrigger && c.body == body);
+			List<Collider> walls = colliders.FindAll(c => !c.isTrigger && c.body == null);
 			for (int axis = 0; axis < 3; axis++) {
 				if ((body.constraints & (RigidbodyConstraints)(2 << axis)) != 0) {
 					continue;
@@ -281,7 +282,7 @@ namespace UnityEngine {
 				arg = new Collision { collider = other, gameObject = other.gameObject };
 			}
 			Engine.SendMessage(self.gameObject, message, arg);
-			Rigidbody body = self.attachedRigidbody;
+			Rigidbody body = self.body;
 			if (body != null && body.gameObject != self.gameObject) {
 				Engine.SendMessage(body.gameObject, message, arg);
 			}
