@@ -35,6 +35,20 @@ public class BossTests {
 		return kraid;
 	}
 
+	static GameObject Spit(Kraid kraid, float x, float y) {
+		GameObject spit = Object.Instantiate(kraid.spit);
+		spit.transform.position = new Vector3(x, y, 0);
+		return spit;
+	}
+
+	static GameObject StillSpit(Kraid kraid, float x, float y) {
+		GameObject spit = Spit(kraid, x, y);
+		Scenes.Frames(1);
+		spit.GetComponent<Rigidbody>().useGravity = false;
+		spit.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		return spit;
+	}
+
 	static int Spits() {
 		return Object.FindObjectsOfType<KraidSpit>().Length;
 	}
@@ -119,38 +133,27 @@ public class BossTests {
 	[Fact]
 	public void SpitArcsHurtsDiesOnTilesAndDropsWhenShot() {
 		Kraid kraid = Arena(170);
-		GameObject spit = Object.Instantiate(kraid.spit);
-		spit.transform.position = new Vector3(148.5f, 18, 0);
+		GameObject spit = Spit(kraid, 148.5f, 18);
 		Scenes.Frames(2);
 		Assert.True(spit == null);
 		Assert.Equal(22, samus.health);
-		GameObject other = Object.Instantiate(kraid.spit);
-		other.transform.position = new Vector3(148.5f, 18, 0);
+		GameObject other = Spit(kraid, 148.5f, 18);
 		Scenes.Frames(2);
 		Assert.False(other == null);
 		Object.Destroy(other);
-		GameObject arc = Object.Instantiate(kraid.spit);
-		arc.transform.position = new Vector3(160, 19, 0);
+		GameObject arc = Spit(kraid, 160, 19);
 		Scenes.Frames(2);
 		Assert.True(arc.GetComponent<Rigidbody>().velocity.y > 0);
 		Scenes.Frames(120);
 		Assert.True(arc == null);
-		GameObject target = Object.Instantiate(kraid.spit);
-		target.transform.position = new Vector3(151, 17.7f, 0);
-		Scenes.Frames(1);
-		target.GetComponent<Rigidbody>().useGravity = false;
-		target.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		GameObject target = StillSpit(kraid, 151, 17.7f);
 		Random.InitState(3);
 		Scenes.Frames(60);
 		Scenes.Hold(1, KeyCode.S);
 		Scenes.Frames(60);
 		Assert.True(target == null);
 		Assert.Equal(20, Object.FindObjectOfType<Drop>().health);
-		GameObject drifting = Object.Instantiate(kraid.spit);
-		drifting.transform.position = new Vector3(150, 30, 0);
-		Scenes.Frames(1);
-		drifting.GetComponent<Rigidbody>().useGravity = false;
-		drifting.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		GameObject drifting = StillSpit(kraid, 150, 30);
 		Scenes.Frames(590);
 		Assert.False(drifting == null);
 		Scenes.Frames(15);
