@@ -67,9 +67,9 @@ public class Destructible : MonoBehaviour {
 				tile1 = other.GetComponent<Tile> ();
 			}
 		}
-		// Contact deals 8 only while health is non-zero and Samus's invulnerability window has run
+		// Contact deals 8 only while the block stands and Samus's invulnerability window has run
 		// out.
-		if (other.tag == "Samus" && health != 0) {
+		if (other.tag == "Samus" && health > 0) {
 			Samus s = FindObjectOfType<Samus>();
 			if(s.currentIFrames >= s.iFrames){
 				s.takeDamage(8, transform.position);

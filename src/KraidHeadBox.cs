@@ -32,7 +32,7 @@ public class KraidHeadBox : MonoBehaviour {
 				audiosource.PlayOneShot(hurt);
 				kreyed.hp -= 1;
 			}
-			Destroy(other.gameObject);
+			other.GetComponentInParent<Projectile>().moveOffScreen();
 		}
 	}
 }

@@ -48,7 +48,7 @@ public class KraidSpit : MonoBehaviour {
 			}
 		} else if(other.tag == "SamusPewPew"){
 			DropItem();
-			Destroy(other.gameObject); 
+			other.GetComponentInParent<Projectile>().moveOffScreen();
 		} else if(other.tag == "Tile"){
 			Destroy(this.gameObject);
 		} 

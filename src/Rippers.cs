@@ -74,6 +74,7 @@ public class Rippers : BaseEnemy {
 				ColliderHandler(other);
 			} else {
 				audioSource.PlayOneShot(TakeHit);
+				other.GetComponentInParent<Projectile>().moveOffScreen();
 			}
 		}
 	}

@@ -72,6 +72,20 @@ public class FoeTests {
 	}
 
 	[Fact]
+	public void LongShotsEndingOnAPlainRipperLeaveRoomForMore() {
+		Samus samus = Play.Room();
+		samus.getLongShot();
+		Ripper(8, 1.7f, "Untagged");
+		for (int i = 0; i < 3; i++) {
+			Scenes.Hold(1, KeyCode.S);
+			Scenes.Hold(30);
+		}
+		Assert.Equal(0, samus.numShotsOnScreen);
+		Scenes.Hold(1, KeyCode.S);
+		Assert.NotNull(Object.FindObjectOfType<Projectile>());
+	}
+
+	[Fact]
 	public void SkreeDivesBurstsHurtsAndComesBackHanging() {
 		Samus samus = Play.Room();
 		Skree skree = Scenes.Enemy<Skree>("Skree", 7.5f, 6);

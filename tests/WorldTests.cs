@@ -129,6 +129,22 @@ public class WorldTests {
 	}
 
 	[Fact]
+	public void BlockShotTwiceLetsSamusThroughUnhurt() {
+		Samus samus = Play.Room();
+		Scenes.Tile(8, 2);
+		GameObject block = Scenes.Box("Block", "Untagged", 8, 2, 1.2f, 1.2f, true);
+		block.AddComponent<Destructible>().cameraFollow = Camera();
+		Scenes.Hold(1, KeyCode.S);
+		Scenes.Hold(10);
+		Scenes.Hold(1, KeyCode.S);
+		Scenes.Hold(30);
+		Assert.Equal(-1, block.GetComponent<Destructible>().health);
+		Scenes.Hold(60, KeyCode.RightArrow);
+		Assert.True(samus.transform.position.x > 8);
+		Assert.Equal(30, samus.health);
+	}
+
+	[Fact]
 	public void LavaBurnsEveryFifthOfASecondUntilSamusLeaves() {
 		Samus samus = Play.Room();
 		GameObject lava = Scenes.Box("Lava", "Untagged", 6, 1, 2, 2, true);
