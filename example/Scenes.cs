@@ -120,8 +120,10 @@ public static class Scenes {
 		cameraObject.tag = "MainCamera";
 		cameraObject.transform.position = new Vector3(10, 1.9f, -10);
 		cameraObject.AddComponent<Camera>();
-		cameraObject.AddComponent<AudioSource>();
+		AudioSource music = cameraObject.AddComponent<AudioSource>();
 		CameraFollow follow = Add<CameraFollow>(cameraObject);
+		follow.introSong = new AudioClip("introSong", 6);
+		music.clip = follow.introSong;
 		follow.poi = samus.transform;
 		follow.xLockPosition = 10;
 		Add<FindEnemies>(new GameObject("FindEnemies"));
@@ -190,6 +192,9 @@ public static class Scenes {
 		samus.spazer = Shot("Spazer");
 		samus.missileshot = Shot("Missile");
 		samus.healthHUD = Hud<HealthHudHandler>("HealthHUD", 2);
+		AudioSource warning = samus.healthHUD.GetComponent<AudioSource>();
+		warning.clip = new AudioClip("warning", 1);
+		warning.playOnAwake = false;
 		samus.missileHUD = Hud<MissileTextHUD>("MissileHUD", 3);
 		samus.missileHUD.sprend100 = samus.missileHUD.transform.GetComponentInChildren<SpriteRenderer>();
 		return samus;

@@ -20,8 +20,12 @@ public class HostTests {
 	public void IntroHoldsSamusThenSheWalks() {
 		Scenes.Load("FINAL_LEVEL_1");
 		Samus samus = Object.FindObjectOfType<Samus>();
+		AudioSource music = Object.FindObjectOfType<CameraFollow>().GetComponent<AudioSource>();
+		Scenes.Frame(KeyCode.RightArrow);
+		Assert.True(music.isPlaying);
+		Assert.Equal("introSong", music.lastPlayed.name);
 		bool flashed = false;
-		for (int i = 0; i < 420; i++) {
+		for (int i = 1; i < 420; i++) {
 			Scenes.Frame(KeyCode.RightArrow);
 			flashed |= samus.sprend.sprite != null && samus.sprend.sprite.name == "introsprite2";
 		}
@@ -30,6 +34,7 @@ public class HostTests {
 		Scenes.Frames(30, KeyCode.RightArrow);
 		Assert.False(samus.characterFrozen);
 		Assert.True(samus.transform.position.x > 5);
-		Assert.Equal("normalRoom", Object.FindObjectOfType<CameraFollow>().audioSource.lastPlayed.name);
+		Assert.True(music.isPlaying);
+		Assert.Equal("normalRoom", music.lastPlayed.name);
 	}
 }

@@ -17,13 +17,13 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+		internal static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 
-		public float this[int axis] {
+		internal float this[int axis] {
 			get { return axis == 0 ? x : axis == 1 ? y : z; }
 			set {
 				if (axis == 0) {
@@ -44,12 +44,8 @@ namespace UnityEngine {
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator *(Vector3 a, float d) {
-			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
 		public static Vector3 operator *(float d, Vector3 a) {
-			return a * d;
+			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
 		public override string ToString() {
@@ -71,9 +67,9 @@ namespace UnityEngine {
 		public float x;
 		public float y;
 		public float z;
-		public float w;
+		internal float w;
 
-		public Quaternion(float x, float y, float z, float w) {
+		internal Quaternion(float x, float y, float z, float w) {
 			this.x = x;
 			this.y = y;
 			this.z = z;
@@ -83,7 +79,7 @@ namespace UnityEngine {
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		public static Quaternion Euler(float x, float y, float z) {
-			return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
+			return Multiply(Multiply(Axis(0, 1, 0, y), Axis(1, 0, 0, x)), Axis(0, 0, 1, z));
 		}
 
 		public static Quaternion Euler(Vector3 angles) {
@@ -96,11 +92,11 @@ namespace UnityEngine {
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(half));
 		}
 
-		public static Quaternion Inverse(Quaternion q) {
+		internal static Quaternion Inverse(Quaternion q) {
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
-		public static Quaternion operator *(Quaternion a, Quaternion b) {
+		internal static Quaternion Multiply(Quaternion a, Quaternion b) {
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 				a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
@@ -108,23 +104,17 @@ namespace UnityEngine {
 				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 		}
 
-		public static Vector3 operator *(Quaternion q, Vector3 v) {
-			Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
+		internal static Vector3 Rotate(Quaternion q, Vector3 v) {
+			Quaternion r = Multiply(Multiply(q, new Quaternion(v.x, v.y, v.z, 0)), Inverse(q));
 			return new Vector3(r.x, r.y, r.z);
 		}
 	}
 
 	public struct Color {
-		public float r;
 		public float g;
-		public float b;
-		public float a;
 
 		public Color(float r, float g, float b) {
-			this.r = r;
 			this.g = g;
-			this.b = b;
-			a = 1;
 		}
 	}
 

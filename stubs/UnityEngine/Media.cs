@@ -25,7 +25,7 @@ namespace UnityEngine {
 	}
 
 	public class AudioClip : Object {
-		public float length;
+		internal float length;
 
 		public AudioClip(string name, float length) {
 			this.name = name;
@@ -39,6 +39,7 @@ namespace UnityEngine {
 		public float volume = 1;
 		public bool playOnAwake = true;
 		public AudioClip lastPlayed;
+		internal bool awoken;
 		bool playing;
 		float endTime;
 
@@ -47,9 +48,12 @@ namespace UnityEngine {
 		}
 
 		public void Play() {
+			if (clip == null) {
+				return;
+			}
 			playing = true;
 			lastPlayed = clip;
-			endTime = Time.time + (clip == null ? 0 : clip.length);
+			endTime = Time.time + clip.length;
 		}
 
 		public void PlayOneShot(AudioClip oneShot) {

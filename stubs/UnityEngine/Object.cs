@@ -67,7 +67,7 @@ namespace UnityEngine {
 			Engine.objects.Add(this);
 		}
 
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
@@ -112,7 +112,7 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public T GetComponentInChildren<T>() where T : class {
+		internal T GetComponentInChildren<T>() where T : class {
 			T found = GetComponent<T>();
 			foreach (Transform child in transform.children) {
 				if (found == null) {
@@ -171,7 +171,7 @@ namespace UnityEngine {
 		Transform _parent;
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		internal Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent {
 			get { return _parent; }
@@ -191,17 +191,17 @@ namespace UnityEngine {
 		}
 
 		public Vector3 position {
-			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * localPosition; }
-			set { localPosition = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * (value - _parent.position); }
+			get { return _parent == null ? localPosition : _parent.position + Quaternion.Rotate(_parent.rotation, localPosition); }
+			set { localPosition = _parent == null ? value : Quaternion.Rotate(Quaternion.Inverse(_parent.rotation), value - _parent.position); }
 		}
 
 		public Quaternion rotation {
-			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
-			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+			get { return _parent == null ? localRotation : Quaternion.Multiply(_parent.rotation, localRotation); }
+			set { localRotation = _parent == null ? value : Quaternion.Multiply(Quaternion.Inverse(_parent.rotation), value); }
 		}
 
 		public Vector3 TransformDirection(Vector3 direction) {
-			return rotation * direction;
+			return Quaternion.Rotate(rotation, direction);
 		}
 	}
 

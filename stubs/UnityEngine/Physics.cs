@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	[Flags]
 	public enum RigidbodyConstraints {
-		None = 0,
 		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
@@ -21,7 +20,7 @@ namespace UnityEngine {
 	public abstract class Collider : Component {
 		public bool isTrigger;
 
-		public Rigidbody attachedRigidbody {
+		internal Rigidbody attachedRigidbody {
 			get { return GetComponentInParent<Rigidbody>(); }
 		}
 
@@ -35,8 +34,8 @@ namespace UnityEngine {
 
 		internal Collider Measure() {
 			Quaternion rotation = transform.rotation;
-			Vector3 middle = transform.position + rotation * Offset();
-			Vector3 e = rotation * Extents();
+			Vector3 middle = transform.position + Quaternion.Rotate(rotation, Offset());
+			Vector3 e = Quaternion.Rotate(rotation, Extents());
 			Vector3 half = new Vector3(Math.Abs(e.x), Math.Abs(e.y), Math.Abs(e.z));
 			min = middle - half;
 			max = middle + half;
@@ -46,15 +45,14 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal override Vector3 Offset() {
-			return center;
+			return Vector3.zero;
 		}
 
 		internal override Vector3 Extents() {
-			return size * .5f;
+			return .5f * size;
 		}
 	}
 
@@ -73,13 +71,11 @@ namespace UnityEngine {
 	}
 
 	public class Collision {
-		public Collider collider;
-		public GameObject gameObject;
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
-		public float distance;
+		internal float distance;
 	}
 
 	public static class LayerMask {
@@ -279,7 +275,7 @@ namespace UnityEngine {
 		static void To(Collider self, Collider other, string message, bool collision) {
 			object arg = other;
 			if (collision) {
-				arg = new Collision { collider = other, gameObject = other.gameObject };
+				arg = new Collision();
 			}
 			Engine.SendMessage(self.gameObject, message, arg);
 			Rigidbody body = self.body;
