@@ -39,7 +39,6 @@ namespace UnityEngine {
 		public float volume = 1;
 		public bool playOnAwake = true;
 		public AudioClip lastPlayed;
-		internal bool awoken;
 		bool playing;
 		float endTime;
 

@@ -137,6 +137,7 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
+		internal bool awoken;
 		public GameObject gameObject { get; internal set; }
 
 		public Transform transform { get { return gameObject.transform; } }
@@ -206,7 +207,6 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Component {
-		internal bool awoken;
 		internal bool started;
 
 		public static void print(object message) {
