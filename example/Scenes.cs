@@ -99,8 +99,8 @@ public static class Scenes {
 		return go;
 	}
 
-	public static GameObject DropPrefab() {
-		GameObject go = Prefab(Box("Drop", "Untagged", 0, 0, .5f, .5f, true));
+	public static GameObject DropPrefab(string name) {
+		GameObject go = Prefab(Box(name, "Untagged", 0, 0, .5f, .5f, true));
 		go.AddComponent<SpriteRenderer>();
 		go.AddComponent<AudioSource>();
 		Add<Drop>(go);
@@ -147,7 +147,8 @@ public static class Scenes {
 		enemy.maxHP = 2;
 		enemy.currentHP = 2;
 		enemy.bodyDamage = 8;
-		enemy.health = DropPrefab();
+		enemy.health = DropPrefab("HealthDrop");
+		enemy.missile = DropPrefab("MissileDrop");
 		return enemy;
 	}
 

@@ -205,7 +205,7 @@ public class BaseEnemy : MonoBehaviour {
 			float num = Random.Range(0, 1f);
 			print(num);
 			Random.InitState(Mathf.FloorToInt(Time.time));
-			// 25% of rolls give a health pickup sized by healthDrop. Another 25% give a non-health
+			// 25% of rolls give a health pickup sized by healthDrop. Another 25% give a missile
 			// pickup, but only if Samus has missiles available.
 			if(num >= .5f){
 			if(num >= .75f ){
@@ -226,7 +226,7 @@ public class BaseEnemy : MonoBehaviour {
 					break;
 				}
 			} else if(samus.missileAvailable) {
-				GameObject dropped = (GameObject)(Instantiate(health));
+				GameObject dropped = (GameObject)(Instantiate(missile));
 				zebDrop = dropped;
 				Drop dropit = dropped.GetComponent<Drop>();
 				dropit.transform.position = this.transform.position;

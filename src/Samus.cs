@@ -260,9 +260,9 @@ public class Samus : MonoBehaviour
             this.sprend.sprite = null;
             return;
         }
-        // Return toggles pause through characterFrozen, so pressing it during a door walk or after
-        // death unfreezes the character.
-        if (Input.GetKeyDown(KeyCode.Return))
+        // Return toggles pause through characterFrozen; while frozen for anything else (a door
+        // walk, death) it does nothing.
+        if (Input.GetKeyDown(KeyCode.Return) && (pause || !characterFrozen))
         {
             if (!characterFrozen)
             {

@@ -22,7 +22,7 @@ public class BossTests {
 		kraid.spit = Scenes.Prefab(Scenes.Box("KraidSpit", "Untagged", 0, 0, .5f, .5f, true));
 		kraid.spit.AddComponent<SpriteRenderer>();
 		kraid.spit.AddComponent<Rigidbody>();
-		Scenes.Add<KraidSpit>(kraid.spit).drop = Scenes.DropPrefab();
+		Scenes.Add<KraidSpit>(kraid.spit).drop = Scenes.DropPrefab("Drop");
 		Scenes.Frames(2);
 		return kraid;
 	}

@@ -41,7 +41,7 @@ public class DamageTests {
 		Scenes.Frames(430);
 		Samus samus = Object.FindObjectOfType<Samus>();
 		samus.takeDamage(30, Vector3.zero);
-		Scenes.Hold(1);
+		Scenes.Hold(1, KeyCode.Return);
 		Assert.True(samus.characterFrozen);
 		Assert.Equal("die", Object.FindObjectOfType<CameraFollow>().audioSource.lastPlayed.name);
 		Scenes.Frames(140);

@@ -56,6 +56,7 @@ public class EnemyTests {
 		Random.InitState(0);
 		zoomer.Die();
 		Assert.False(zoomer.zebDrop.GetComponent<Drop>().isHealth);
+		Assert.Equal("MissileDrop(Clone)", zoomer.zebDrop.name);
 	}
 
 	[Fact]

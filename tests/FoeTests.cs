@@ -88,8 +88,9 @@ public class FoeTests {
 	[Fact]
 	public void SkreeDivesBurstsHurtsAndComesBackHanging() {
 		Samus samus = Play.Room();
+		Object.Destroy(Object.FindObjectOfType<PowerUp>().gameObject);
 		Skree skree = Scenes.Enemy<Skree>("Skree", 7.5f, 6);
-		GameObject burst = Scenes.Child("Explode", skree.gameObject, 0, -.6f);
+		GameObject burst = Scenes.Child("Explode", skree.gameObject, 0, -.25f);
 		BoxCollider box = burst.AddComponent<BoxCollider>();
 		box.isTrigger = true;
 		box.size = new Vector3(.5f, .5f, .5f);
@@ -113,6 +114,9 @@ public class FoeTests {
 		Assert.False(skree.isDead);
 		Assert.False(skree.attack);
 		Assert.Equal(new Vector3(7.5f, 6, 0), skree.transform.position);
+		samus.transform.position = new Vector3(6, 1.4f, 0);
+		Scenes.Frames(30);
+		Assert.True(skree.transform.position.y < 5);
 	}
 
 	static ZebSpawner Spawner() {

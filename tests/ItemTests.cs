@@ -89,7 +89,7 @@ public class ItemTests {
 	}
 
 	static Drop PlaceDrop(bool isHealth, int health) {
-		Drop drop = Object.Instantiate(Scenes.DropPrefab()).GetComponent<Drop>();
+		Drop drop = Object.Instantiate(Scenes.DropPrefab("Drop")).GetComponent<Drop>();
 		drop.transform.position = new Vector3(6, 1, 0);
 		drop.isHealth = isHealth;
 		drop.health = health;
