@@ -188,9 +188,8 @@ public class BaseEnemy : MonoBehaviour {
 			proj.moveOffScreen();		
 		}
 		
-		// Die can run more than once while HP stays at or below zero, and each run rolls for
-		// another drop.
-		if(currentHP <= 0){
+		// Die runs once; a dead enemy rolls for no further drop.
+		if(currentHP <= 0 && !isDead){
 			Die();
 		}
 	}

@@ -20,7 +20,7 @@ public class CreateMap : MonoBehaviour {
 	
 	void createMap(){
 		// Appends, so each A press adds another full tile list to the file.
-		using (StreamWriter sw = new StreamWriter("C:\\Users\\jdoe\\Desktop\\poo.txt", true)) {
+		using (StreamWriter sw = new StreamWriter("poo.txt", true)) {
 			GameObject[] go = GameObject.FindGameObjectsWithTag("Tile");
 			foreach(GameObject g in go){
 				// One line per tile: name, x and y, separated by spaces.

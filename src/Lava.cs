@@ -38,10 +38,12 @@ public class Lava : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Any collider leaving, not only Samus, stops the sound and restarts the count.
+		/// Any collider leaving, not only Samus, stops the sound, clears the flag and restarts the
+		/// count.
 		/// </summary>
 		void OnTriggerExit (Collider other)
 		{
+				samusisinlava = false;
 				audiosource.Stop ();
 				DamageCounter = 0;
 		}

@@ -14,9 +14,7 @@ public class Zoomer : BaseEnemy{
 	public Vector3 defaultRotation;
 	private float delX = 0.04f;
 	void Start () {
-		// These are quaternion components, not Euler angles, yet Reinitialize feeds them to
-		// Quaternion.Euler.
-		defaultRotation = new Vector3(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+		defaultRotation = transform.rotation.eulerAngles;
 		defaultisCW = isCW;
 		audioSource = FindObjectOfType<Samus>().GetComponent<AudioSource>();
 		initialize();
@@ -58,13 +56,14 @@ public class Zoomer : BaseEnemy{
 			sprend.sprite = TakeDamage;
 			return;
 		}
-		// F1 holds on counts 0-3; at 6 the counter resets and F2 shows. This method never
+		// F1 holds on counts 0-3 and F2 on 4-6, then the counter resets. This method never
 		// increments the counter itself.
 		if(animFrameCounter <= 3) {
 			sprend.sprite = F1;
-		} else if(animFrameCounter >= 6) {
-			animFrameCounter = 0;
+		} else if(animFrameCounter <= 6) {
 			sprend.sprite = F2;
+		} else {
+			animFrameCounter = 0;
 		}
 	}
 

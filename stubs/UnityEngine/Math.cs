@@ -108,6 +108,19 @@ namespace UnityEngine {
 			Quaternion r = Multiply(Multiply(q, new Quaternion(v.x, v.y, v.z, 0)), Inverse(q));
 			return new Vector3(r.x, r.y, r.z);
 		}
+
+		public Vector3 eulerAngles {
+			get {
+				double pitch = Math.Asin(Math.Clamp(-2 * (y * z - w * x), -1, 1));
+				double yaw = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+				double roll = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+				return new Vector3(Degrees(pitch), Degrees(yaw), Degrees(roll));
+			}
+		}
+
+		static float Degrees(double radians) {
+			return (float)((radians * 180 / Math.PI + 360) % 360);
+		}
 	}
 
 	public struct Color {
