@@ -208,7 +208,7 @@ public class BaseEnemy : MonoBehaviour {
 			// pickup, but only if Samus has missiles available.
 			if(num >= .5f){
 			if(num >= .75f ){
-				GameObject dropped = (GameObject)(Instantiate(health));
+				GameObject dropped = Instantiate(health);
 				zebDrop = dropped;
 				Drop dropit = dropped.GetComponent<Drop>();
 				dropit.transform.position = this.transform.position;
@@ -225,7 +225,7 @@ public class BaseEnemy : MonoBehaviour {
 					break;
 				}
 			} else if(samus.missileAvailable) {
-				GameObject dropped = (GameObject)(Instantiate(missile));
+				GameObject dropped = Instantiate(missile);
 				zebDrop = dropped;
 				Drop dropit = dropped.GetComponent<Drop>();
 				dropit.transform.position = this.transform.position;

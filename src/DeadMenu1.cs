@@ -26,7 +26,7 @@ public class DeadMenu1 : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.RightShift)) {
 			if (isContinue) {
 				isContinue = false;
-				selector.transform.position = new Vector3(-1.8f, (float).11, 0);
+				selector.transform.position = new Vector3(-1.8f, .11f, 0);
 			} else {
 				selector.transform.position = new Vector3(defaultPosition.x, defaultPosition.y);
 				isContinue = true;

@@ -183,18 +183,18 @@ public class Kraid: MonoBehaviour {
 			// Each volley is one, two or three projectiles with equal odds. All spawn at the same
 			// point, and KraidSpit randomises each one's launch velocity.
 			if(botd <= 0.33f){
-				GameObject press = (GameObject)(Instantiate(spit));
+				GameObject press = Instantiate(spit);
 				press.transform.position = new Vector3(153, 19, 0);
 			}else if(botd <= 0.66f){
-				GameObject presso = (GameObject)(Instantiate(spit));
-				GameObject pressof = (GameObject)(Instantiate(spit));
+				GameObject presso = Instantiate(spit);
+				GameObject pressof = Instantiate(spit);
 				presso.transform.position = new Vector3(153, 19, 0);
 				pressof.transform.position = new Vector3(153, 19, 0);
 
 			}else{
-				GameObject ohPress = (GameObject)(Instantiate(spit));
-				GameObject okPress = (GameObject)(Instantiate(spit));
-				GameObject thirdPress = (GameObject)(Instantiate(spit));
+				GameObject ohPress = Instantiate(spit);
+				GameObject okPress = Instantiate(spit);
+				GameObject thirdPress = Instantiate(spit);
 				ohPress.transform.position = new Vector3(153, 19, 0);
 				okPress.transform.position = new Vector3(153, 19, 0);
 				thirdPress.transform.position = new Vector3(153, 19, 0);

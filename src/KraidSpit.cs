@@ -95,7 +95,7 @@ public class KraidSpit : MonoBehaviour {
         {
             if (num >= .25f)
             {
-                GameObject dropped = (GameObject)(Instantiate(drop));
+                GameObject dropped = Instantiate(drop);
                 Drop dropit = dropped.GetComponent<Drop>();
                 dropit.transform.position = this.transform.position;
                 dropit.isHealth = true;
@@ -103,7 +103,7 @@ public class KraidSpit : MonoBehaviour {
             }
             else
             {
-                GameObject dropped = (GameObject)(Instantiate(drop));
+                GameObject dropped = Instantiate(drop);
                 Drop dropit = dropped.GetComponent<Drop>();
                 dropit.transform.position = this.transform.position;
                 dropit.isHealth = false;

@@ -1047,9 +1047,9 @@ public class Samus : MonoBehaviour
                 if (SpazerDelay >= .6f)
                 {
                     SpazerDelay = 0;
-                    GameObject gameObject1 = Instantiate(spazer) as GameObject;
-                    GameObject gameObject2 = Instantiate(spazer) as GameObject;
-                    GameObject gameObject3 = Instantiate(spazer) as GameObject;
+                    GameObject gameObject1 = Instantiate(spazer);
+                    GameObject gameObject2 = Instantiate(spazer);
+                    GameObject gameObject3 = Instantiate(spazer);
 
                     audioSourceHit.PlayOneShot(ACspazer);
 
@@ -1086,7 +1086,7 @@ public class Samus : MonoBehaviour
                 {
                     if (numShotsOnScreen < 3)
                     {
-                        GameObject gameObject = Instantiate(longshot) as GameObject;
+                        GameObject gameObject = Instantiate(longshot);
                         audioSourceHit.PlayOneShot(AClong);
 
                         Projectile projectile = gameObject.GetComponent<Projectile>();
@@ -1098,7 +1098,7 @@ public class Samus : MonoBehaviour
                 {
                     if (numShotsOnScreen < 3)
                     {
-                        GameObject gameObject = Instantiate(longshot) as GameObject;
+                        GameObject gameObject = Instantiate(longshot);
                         Projectile projectile = gameObject.GetComponent<Projectile>();
                         audioSourceHit.PlayOneShot(AClong);
 
@@ -1112,7 +1112,7 @@ public class Samus : MonoBehaviour
                     
                 if (currentFireHoldTime == 0)
                 {
-                    GameObject gameObject = Instantiate(basicshot) as GameObject;
+                    GameObject gameObject = Instantiate(basicshot);
 
                     Projectile projectile = gameObject.GetComponent<Projectile>();
                     initProjectile(projectile);
@@ -1120,7 +1120,7 @@ public class Samus : MonoBehaviour
                 }
                 else if (currentFireHoldTime >= .6333333f)
                 {
-                    GameObject gameObject = Instantiate(basicshot) as GameObject;
+                    GameObject gameObject = Instantiate(basicshot);
                     Projectile projectile = gameObject.GetComponent<Projectile>();
                     initProjectile(projectile);
                     audioSourceHit.PlayOneShot(ACbasic);
@@ -1134,7 +1134,7 @@ public class Samus : MonoBehaviour
                 if (currentMissileHoldTime >= .5f)
                 {
                     audioSourceHit.PlayOneShot(ACmissile);
-                    GameObject gameObject = Instantiate(missileshot) as GameObject;
+                    GameObject gameObject = Instantiate(missileshot);
                     Projectile projectile = gameObject.GetComponent<Projectile>();
                     initProjectile(projectile);
                     currentMissileHoldTime = 0;
