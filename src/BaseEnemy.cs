@@ -201,13 +201,13 @@ public class BaseEnemy : MonoBehaviour {
 	}
 
 	public void DropItem(){
-			float num = Random.Range(0, 1f);
-			print(num);
+			float roll = Random.Range(0, 1f);
+			print(roll);
 			Random.InitState(Mathf.FloorToInt(Time.time));
 			// 25% of rolls give a health pickup sized by healthDrop. Another 25% give a missile
 			// pickup, but only if Samus has missiles available.
-			if(num >= .5f){
-			if(num >= .75f ){
+			if(roll >= .5f){
+			if(roll >= .75f ){
 				GameObject dropped = Instantiate(health);
 				zebDrop = dropped;
 				Drop dropit = dropped.GetComponent<Drop>();

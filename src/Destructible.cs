@@ -34,13 +34,12 @@ public class Destructible : MonoBehaviour {
 	}
 
 	public void runCameraChecks(){
-		// Box is ±11.5 wide and ±7 tall around the camera. Despite the names, camPosMax holds the
-		// left and top edges and camPosMin the right and bottom. A camera at (20, 5) gives x
-		// 8.5–31.5 and y -2–12.
-		Vector2 camPosMax = new Vector2(cameraFollow.transform.position.x - 11.5f, cameraFollow.transform.position.y + 7);
-		Vector2 camPosMin = new Vector2(cameraFollow.transform.position.x + 11.5f, cameraFollow.transform.position.y - 7);
-		if(transform.position.x < camPosMax.x || transform.position.x > camPosMin.x ||
-		   transform.position.y > camPosMax.y || transform.position.y < camPosMin.y){
+		// Box is ±11.5 wide and ±7 tall around the camera. A camera at (20, 5) gives x 8.5–31.5
+		// and y -2–12.
+		Vector2 topLeft = new Vector2(cameraFollow.transform.position.x - 11.5f, cameraFollow.transform.position.y + 7);
+		Vector2 bottomRight = new Vector2(cameraFollow.transform.position.x + 11.5f, cameraFollow.transform.position.y - 7);
+		if(transform.position.x < topLeft.x || transform.position.x > bottomRight.x ||
+		   transform.position.y > topLeft.y || transform.position.y < bottomRight.y){
 			// Off screen the tile is dropped; OnTriggerStay picks up whichever tile overlaps next.
 			tile1 = null;
 		}

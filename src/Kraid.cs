@@ -60,11 +60,11 @@ public class Kraid: MonoBehaviour {
 	/// </summary>
 	public bool walkTowardsSamus(){
 		walkTime += Time.deltaTime*16f;
-		float cot = 3*Mathf.Sin(walkTime); 
+		float bob = 3*Mathf.Sin(walkTime); 
 
 			// The walk only ends on the falling half of the sine, once x has reached 154 or less.
 			// On that half it shakes the camera instead of moving, so each bob stamps.
-			if(cot < 0){
+			if(bob < 0){
 				if(this.transform.position.x <= 154){
 				// Records the spot where the walk stopped; shake and the fall sequence return to
 				// this position.
@@ -76,7 +76,7 @@ public class Kraid: MonoBehaviour {
 			}
 
 		}else{
-		this.transform.position = new Vector3(this.transform.position.x - 0.1f, originalY + cot, 0);
+		this.transform.position = new Vector3(this.transform.position.x - 0.1f, originalY + bob, 0);
 				return false;
 		}
 	}
@@ -154,10 +154,10 @@ public class Kraid: MonoBehaviour {
 	/// bring the boss back to it.
 	/// </summary>
 	private void decideAction(){
-		float botd = Random.Range(0f, 1f);
-		if(botd <= 0.2f){
+		float roll = Random.Range(0f, 1f);
+		if(roll <= 0.2f){
 			currentAnimation = kraidanimation.SPITTING;
-		} else if(botd <= 0.4f){
+		} else if(roll <= 0.4f){
 			currentAnimation = kraidanimation.STANDING;
 		} else {
 			currentAnimation = kraidanimation.FALLING;
@@ -179,25 +179,25 @@ public class Kraid: MonoBehaviour {
 			shake();
 		} else if (actionCounter >= 2.5f){
 			spitCounter += 1;
-			float botd = Random.Range(0f, 1f);
+			float roll = Random.Range(0f, 1f);
 			// Each volley is one, two or three projectiles with equal odds. All spawn at the same
 			// point, and KraidSpit randomises each one's launch velocity.
-			if(botd <= 0.33f){
-				GameObject press = Instantiate(spit);
-				press.transform.position = new Vector3(153, 19, 0);
-			}else if(botd <= 0.66f){
-				GameObject presso = Instantiate(spit);
-				GameObject pressof = Instantiate(spit);
-				presso.transform.position = new Vector3(153, 19, 0);
-				pressof.transform.position = new Vector3(153, 19, 0);
+			if(roll <= 0.33f){
+				GameObject spit1 = Instantiate(spit);
+				spit1.transform.position = new Vector3(153, 19, 0);
+			}else if(roll <= 0.66f){
+				GameObject spit1 = Instantiate(spit);
+				GameObject spit2 = Instantiate(spit);
+				spit1.transform.position = new Vector3(153, 19, 0);
+				spit2.transform.position = new Vector3(153, 19, 0);
 
 			}else{
-				GameObject ohPress = Instantiate(spit);
-				GameObject okPress = Instantiate(spit);
-				GameObject thirdPress = Instantiate(spit);
-				ohPress.transform.position = new Vector3(153, 19, 0);
-				okPress.transform.position = new Vector3(153, 19, 0);
-				thirdPress.transform.position = new Vector3(153, 19, 0);
+				GameObject spit1 = Instantiate(spit);
+				GameObject spit2 = Instantiate(spit);
+				GameObject spit3 = Instantiate(spit);
+				spit1.transform.position = new Vector3(153, 19, 0);
+				spit2.transform.position = new Vector3(153, 19, 0);
+				spit3.transform.position = new Vector3(153, 19, 0);
 			}
 			// After the 13th volley the counter resets and a new action is chosen.
 			if(spitCounter > 12){

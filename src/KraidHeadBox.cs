@@ -18,19 +18,19 @@ public class KraidHeadBox : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other){
 		if(other.tag == "SamusPewPew" ){
-			Kraid kreyed = FindObjectOfType<Kraid>();
+			Kraid kraid = FindObjectOfType<Kraid>();
 			if(other.name == "Missile(Clone)"){
-				if(kreyed.headHP < 0){
-					kreyed.hp -= 10;
+				if(kraid.headHP < 0){
+					kraid.hp -= 10;
 					audiosource.PlayOneShot(Ac);
 					audiosource.PlayOneShot(Ac);
 					audiosource.PlayOneShot(Ac);
-					kreyed.damageTakenThisAnimation += 1;
+					kraid.damageTakenThisAnimation += 1;
 				} 
 
 			} else {
 				audiosource.PlayOneShot(hurt);
-				kreyed.hp -= 1;
+				kraid.hp -= 1;
 			}
 			other.GetComponentInParent<Projectile>().moveOffScreen();
 		}

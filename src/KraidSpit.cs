@@ -86,14 +86,14 @@ public class KraidSpit : MonoBehaviour {
     {
         // The roll is taken before reseeding with whole seconds, so rolls from the same second
         // share a seed.
-        float num = Random.Range(0, 1f);
+        float roll = Random.Range(0, 1f);
         Random.InitState(Mathf.FloorToInt(Time.time));
-        print(num);
+        print(roll);
         // Roughly 25% of rolls give a 20 health pickup, 25% give a non-health pickup, and the rest
         // give nothing.
-        if (num <= .5f)
+        if (roll <= .5f)
         {
-            if (num >= .25f)
+            if (roll >= .25f)
             {
                 GameObject dropped = Instantiate(drop);
                 Drop dropit = dropped.GetComponent<Drop>();

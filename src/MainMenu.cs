@@ -26,12 +26,12 @@ public class MainMenu : MonoBehaviour
 
 						isInTitle = false;
 
-						Vector3 titleOffScreen = new Vector3 (0, 0, 0);
+						Vector3 levelOnScreen = new Vector3 (0, 0, 0);
 
-						Vector3 levelOnScreen = new Vector3 (100, 100, -1);
+						Vector3 titleOffScreen = new Vector3 (100, 100, -1);
 		
-						TitleScreen.transform.position = levelOnScreen;
-						LevelSelectionScreen.transform.position = titleOffScreen;
+						TitleScreen.transform.position = titleOffScreen;
+						LevelSelectionScreen.transform.position = levelOnScreen;
 
 				} else if (!isInTitle) {
 						// Every Right Shift press re-arms selectAvailable first, so each press
