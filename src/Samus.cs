@@ -1094,7 +1094,7 @@ public class Samus : MonoBehaviour
                         numShotsOnScreen++;
                     }
                 }
-                else if (currentFireHoldTime >= .6333333f)
+                else if (currentFireHoldTime >= fire2HoldMax)
                 {
                     if (numShotsOnScreen < 3)
                     {
@@ -1118,7 +1118,7 @@ public class Samus : MonoBehaviour
                     initProjectile(projectile);
                     audioSourceHit.PlayOneShot(ACbasic);
                 }
-                else if (currentFireHoldTime >= .6333333f)
+                else if (currentFireHoldTime >= fire2HoldMax)
                 {
                     GameObject gameObject = Instantiate(basicshot);
                     Projectile projectile = gameObject.GetComponent<Projectile>();
